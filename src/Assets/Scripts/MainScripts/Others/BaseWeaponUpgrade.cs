@@ -1,0 +1,10 @@
+[System.Serializable]
+public class BaseWaponUpgrade 
+{
+	public int Damage;
+	public int Range;
+	public int Stability;
+	public int MaxZoom;
+	public int ClipSize;
+	public float ReloadTime;
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+[System.Serializable]
+public class City
+{
+	public string Name;
+	public int Id;
+
+	public List<MissionGroup> MissionGroups;
+}

@@ -1,0 +1,11 @@
+using System.Collections.Generic;
+
+
+public class Language
+{
+	public string Name;
+	public int Id;
+	public string LevelJsonName;
+	public Dictionary<string,string> Words;
+
+}

@@ -1,0 +1,18 @@
+[System.Serializable]
+public class Mission
+{
+	public string Name;
+	public string Description;
+	public string Goal;
+	public string FailMessage;
+	public string SuccessMessage;
+	public int EnergyConsume;
+
+	public int Id;
+	public int Health;
+	public bool Completed;
+
+	public RewardVO FirstReward;
+	public RewardVO ReplayReward;
+
+}

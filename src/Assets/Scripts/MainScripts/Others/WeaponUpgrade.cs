@@ -1,0 +1,7 @@
+[System.Serializable]
+public class WeaponUpgrade : BaseWaponUpgrade
+{
+	public Enums.Upgrade Type;
+	public int Level;
+	public int Price;
+}
