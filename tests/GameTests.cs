@@ -121,6 +121,9 @@ public class GameTests
 		PlayerPrefs.SetString ("PrevDatee", DateTime.Now.AddMinutes (-25).ToString ());
 		PlayerLoop.Pause (false);
 		Assert.Equal (5, Energy ());
+		// Once full, the next game's wait starts afresh, not from the old saved time.
+		Get<EnergyManager> ("MainScripts").PlayGame ();
+		Assert.InRange (EnergyManager.RemainingTime, 599, 600);
 	}
 
 	[Fact]

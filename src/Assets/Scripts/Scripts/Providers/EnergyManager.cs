@@ -49,7 +49,7 @@ public class EnergyManager : MonoBehaviour
 		var diff = (Math.Floor ((DateTime.Now - prevDateTime).TotalMinutes / EnergyAddInterval));
 		Energy += Convert.ToInt32 (diff);
 		var lastTime = ((DateTime.Now - prevDateTime).TotalMinutes) - (diff * EnergyAddInterval);
-		if (diff > 0) {
+		if (diff > 0 && Energy < MaxEnergy) {
 			Debug.Log ("last " + lastTime);
 			var pDate = DateTime.Now.AddMinutes (lastTime * -1);
 			PlayerPrefs.SetString ("PrevDatee", pDate.ToString ());
